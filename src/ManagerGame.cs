@@ -181,7 +181,7 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
 
     public void ChangeLevel(ButtonType buttonType)
     {
-        if (buttonType == ButtonType.NEXT)
+        if (buttonType == ButtonType.Next)
         {
             Reset(this.currentLevel + 1);
         }

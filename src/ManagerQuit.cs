@@ -31,6 +31,8 @@ public class ManagerQuit : MonoBehaviour, InterfacePopup
             if (popup = GameObject.FindGameObjectWithTag(Strings.Tags.Popup))
             {
                 Destroy(popup);
+                // The pause view is the one tagged popup; closing it lets play go on.
+                ManagerGame.GetInstance().Resume();
                 return;
             }
 
