@@ -75,7 +75,6 @@ public static class Host
                 Engine.ClickGui(arg);
                 break;
             case "wait":
-                // Also what the start runs: frames only.
                 end += double.Parse(arg, CultureInfo.InvariantCulture);
                 break;
             case "screen":
