@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Camera : Behaviour
+    public class Camera : Component
     {
         public float orthographicSize = 5;
         public Rect rect = new Rect(0, 0, 1, 1);
@@ -49,7 +49,7 @@ namespace UnityEngine
         public string text;
     }
 
-    public class Animator : Behaviour
+    public class Animator : Component
     {
         Dictionary<string, bool> flags;
 
@@ -58,7 +58,7 @@ namespace UnityEngine
         public bool GetBool(string name) => flags != null && flags.TryGetValue(name, out bool value) && value;
     }
 
-    public class Collider2D : Behaviour { }
+    public class Collider2D : Component { }
 
     public class BoxCollider2D : Collider2D
     {
@@ -88,7 +88,7 @@ namespace UnityEngine
     public class AudioClip : Object { }
 
     /// <summary>The sound device: prints what it plays and stops.</summary>
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public AudioClip clip;
         public bool loop;
