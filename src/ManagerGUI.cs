@@ -105,18 +105,19 @@ public class ManagerGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// popupType is cleared before the callback so a listener that opens a new popup from OnPopup
+    /// The popup is cleared before the callback so a listener that opens a new popup from OnPopup
     /// is not overwritten; listener is dropped after one call.
     /// </summary>
     void ClosePopup(ButtonType buttonType)
     {
         popupType = PopupType.None;
+        isGUIShow = false;
         if (listner != null)
         {
-            listner.OnPopup(buttonType);
+            InterfacePopup popupListner = listner;
             listner = null;
+            popupListner.OnPopup(buttonType);
         }
-        isGUIShow = false;
     }
 
     /// <summary>

@@ -48,6 +48,25 @@ public class StartScene : Play
         Assert.DoesNotContain("window", Do("gui ok"));
     }
 
+    class AskAgain : InterfacePopup
+    {
+        public int answers;
+        public void OnPopup(ButtonType buttonType)
+        {
+            if (answers++ == 0)
+                ManagerGUI.GetInstance().Show(PopupType.OKTitle, "Again", "", this);
+        }
+    }
+
+    [Fact]
+    public void A_popup_opened_from_an_answer_takes_its_own_answer()
+    {
+        AskAgain listener = new AskAgain();
+        ManagerGUI.GetInstance().Show(PopupType.OKTitle, "First", "", listener);
+        Do("gui ok", "gui ok");
+        Assert.Equal(2, listener.answers);
+    }
+
     [Fact]
     public void Setting_and_About_open_their_scenes()
     {
