@@ -68,7 +68,7 @@ public abstract class ButtonSprite : MonoBehaviour
 	private bool CheckTouchBound(Vector3 touchPositionW) {
 		// The z is copied from the bounds center so only x and y decide the hit.
 		touchPositionW.z = touchableBounds.center.z;
-		return touchableBounds.Contains(touchPositionW) ? true : false;
+		return touchableBounds.Contains(touchPositionW);
 	}
 	
 	public abstract void OnClick();

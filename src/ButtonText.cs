@@ -60,7 +60,7 @@ public abstract class ButtonText : MonoBehaviour
 	
 	private bool CheckTouchBound(Vector3 touchPositionW) {
 		touchPositionW.z = touchableBounds.center.z;
-		return touchableBounds.Contains(touchPositionW) ? true : false;
+		return touchableBounds.Contains(touchPositionW);
 	}
 		
 	public abstract void OnClick();

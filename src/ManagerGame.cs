@@ -396,8 +396,8 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
     {
         if (screenWidth != Screen.width || screenHeight != Screen.height)
         {
-            screenWidth = (float)Screen.width;
-            screenHeight = (float)Screen.height;
+            screenWidth = Screen.width;
+            screenHeight = Screen.height;
 
             if (cameraGame == null)
             {
@@ -417,11 +417,11 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
                 float ratio = height / width;
                 float size = ratio * (mapWidth + 2) * UNIT_SIZE / 2.0f;
 
-                cameraGame.camera.orthographicSize = size;
+                cameraGame.orthographicSize = size;
             }
             else
             {
-                cameraGame.camera.orthographicSize = (mapHeight + 2) * UNIT_SIZE / 2.0f;
+                cameraGame.orthographicSize = (mapHeight + 2) * UNIT_SIZE / 2.0f;
             }
 
             KeypadPosition keypadPosition = ManagerSetting.GetKeypadPosition();
@@ -435,16 +435,16 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
                 posx1 = (screenWidth * ManagerGame.gameViewRatio / 2.0f) * 0.01f;
                 posx2 = (screenWidth - screenWidth * ManagerGame.menuViewRatio / 2.0f) * 0.01f;
 
-                cameraGame.camera.rect = new Rect(0.0f, 0.0f, ManagerGame.gameViewRatio, 1.0f);
-                cameraMenu.camera.rect = new Rect(ManagerGame.gameViewRatio, 0.0f, ManagerGame.menuViewRatio, 1.0f);
+                cameraGame.rect = new Rect(0.0f, 0.0f, ManagerGame.gameViewRatio, 1.0f);
+                cameraMenu.rect = new Rect(ManagerGame.gameViewRatio, 0.0f, ManagerGame.menuViewRatio, 1.0f);
             }
             else
             {
                 posx1 = (screenWidth - screenWidth * ManagerGame.gameViewRatio / 2.0f) * 0.01f;
                 posx2 = (screenWidth * ManagerGame.menuViewRatio / 2.0f) * 0.01f;
 
-                cameraGame.camera.rect = new Rect(ManagerGame.menuViewRatio, 0.0f, ManagerGame.gameViewRatio, 1.0f);
-                cameraMenu.camera.rect = new Rect(0.0f, 0.0f, ManagerGame.menuViewRatio, 1.0f);
+                cameraGame.rect = new Rect(ManagerGame.menuViewRatio, 0.0f, ManagerGame.gameViewRatio, 1.0f);
+                cameraMenu.rect = new Rect(0.0f, 0.0f, ManagerGame.menuViewRatio, 1.0f);
             }
 
             Vector3 camPos = cameraGame.transform.position;

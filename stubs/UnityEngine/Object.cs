@@ -103,7 +103,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public Camera camera => GetComponent<Camera>();
 
         internal override bool IsDestroyed => gameObject.destroyed;
 
