@@ -70,10 +70,10 @@ public class ManagerGUI : MonoBehaviour
 
         // Size is taken from the screen at call time, so a popup opened before a resolution change
         // keeps its old rect.
-        popupWidth = Screen.width * instance.popupWidthRatio;
-        popupHeight = Screen.height * instance.popupHeightRatio;
-        popupRect = new Rect((Screen.width - instance.popupWidth) / 2, (Screen.height - instance.popupHeight) / 2,
-            instance.popupWidth, instance.popupHeight);
+        popupWidth = Screen.width * popupWidthRatio;
+        popupHeight = Screen.height * popupHeightRatio;
+        popupRect = new Rect((Screen.width - popupWidth) / 2, (Screen.height - popupHeight) / 2,
+            popupWidth, popupHeight);
 
         this.isGUIShow = true;
     }

@@ -594,20 +594,17 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
 
     private bool CheckLevelIndex(int nextLevel)
     {
-        bool result = false;
-
         if (nextLevel < 1)
         {
-            return result;
+            return false;
         }
 
         if (nextLevel > this.lastLevel)
         {
-            return result;
+            return false;
         }
 
-        result = true;
-        return result;
+        return true;
     }
 
     void Release()

@@ -41,7 +41,6 @@ public class ManagerScene : MonoBehaviour
         catch (KeyNotFoundException)
         {
             Debug.LogError("Argument : key(" + key + ") not found");
-            obj = null;
         }
         return obj;
     }
