@@ -81,7 +81,7 @@ public class ManagerGUI : MonoBehaviour
     public void ShowLevelJumpScrollView()
     {
         // Defaults to 1 when nothing is saved, so at least one level button is always listed.
-        topnotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.TopNotchLevel, 1);
+        topnotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefsKey.TopNotchLevel, 1);
 
         levelJumpWidth = Screen.width * levelJumpWidthRatio;
         levelJumpHeight = Screen.height * levelJumpHeightRatio;

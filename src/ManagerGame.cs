@@ -204,17 +204,17 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
 
     private void SaveTopNotchLevel(int saveLevel)
     {
-        int savedTopNotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.TopNotchLevel, -1);
+        int savedTopNotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefsKey.TopNotchLevel, -1);
         // Only raises the saved value, so replaying an earlier level never locks later ones.
         if (saveLevel > savedTopNotchLevel)
         {
-            PlayerPrefs.SetInt(Strings.PlayerPrefabsKey.TopNotchLevel, saveLevel);
+            PlayerPrefs.SetInt(Strings.PlayerPrefsKey.TopNotchLevel, saveLevel);
         }
     }
 
     private void SaveCurrentLevel(int saveLevel)
     {
-        PlayerPrefs.SetInt(Strings.PlayerPrefabsKey.CurrentLevel, saveLevel);
+        PlayerPrefs.SetInt(Strings.PlayerPrefsKey.CurrentLevel, saveLevel);
     }
 
     void Awake()

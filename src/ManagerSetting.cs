@@ -7,31 +7,31 @@ public static class ManagerSetting
 {
     public static KeypadPosition GetKeypadPosition()
     {
-        return (KeypadPosition)PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.KeypadPosition, (int)KeypadPosition.Right);
+        return (KeypadPosition)PlayerPrefs.GetInt(Strings.PlayerPrefsKey.KeypadPosition, (int)KeypadPosition.Right);
     }
 
     public static void SetKeypadPosition(KeypadPosition keypadPosition)
     {
-        PlayerPrefs.SetInt(Strings.PlayerPrefabsKey.KeypadPosition, (int)keypadPosition);
+        PlayerPrefs.SetInt(Strings.PlayerPrefsKey.KeypadPosition, (int)keypadPosition);
     }
 
     public static bool GetIsBGSound()
     {
-        return PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.IsBGSound, 1) == 1;
+        return PlayerPrefs.GetInt(Strings.PlayerPrefsKey.IsBGSound, 1) == 1;
     }
 
     public static void SetIsBGSound(bool isBGSound)
     {
-        PlayerPrefs.SetInt(Strings.PlayerPrefabsKey.IsBGSound, isBGSound ? 1 : 0);
+        PlayerPrefs.SetInt(Strings.PlayerPrefsKey.IsBGSound, isBGSound ? 1 : 0);
     }
 
     public static bool GetIsEffectSound()
     {
-        return PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.IsEffectSound, 1) == 1;
+        return PlayerPrefs.GetInt(Strings.PlayerPrefsKey.IsEffectSound, 1) == 1;
     }
 
     public static void SetIsEffectSound(bool isEffectSound)
     {
-        PlayerPrefs.SetInt(Strings.PlayerPrefabsKey.IsEffectSound, isEffectSound ? 1 : 0);
+        PlayerPrefs.SetInt(Strings.PlayerPrefsKey.IsEffectSound, isEffectSound ? 1 : 0);
     }
 }

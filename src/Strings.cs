@@ -29,7 +29,7 @@ public abstract class Strings
 	/// <summary>
 	/// These names are the PlayerPrefs keys, so renaming one loses saved values.
 	/// </summary>
-	public static class PlayerPrefabsKey
+	public static class PlayerPrefsKey
 	{
 		public static string CurrentLevel = "CurrentLevel";
 		public static string TopNotchLevel = "TopNotchLevel";

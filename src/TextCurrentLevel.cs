@@ -15,7 +15,7 @@ public class TextCurrentLevel : MonoBehaviour
 	void Start ()
 	{
 		// -1 marks a missing key, which is then shown as level 1.
-		currentLevel = PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.CurrentLevel, -1);
+		currentLevel = PlayerPrefs.GetInt(Strings.PlayerPrefsKey.CurrentLevel, -1);
 		if (currentLevel == -1) {
 			currentLevel = 1;
 		}

@@ -15,7 +15,7 @@ public class TextTopNotchLevel : MonoBehaviour
 	void Start ()
 	{
 		// -1 marks a missing key, which is then shown as level 1.
-		topNotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.TopNotchLevel, -1);
+		topNotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefsKey.TopNotchLevel, -1);
 		if (topNotchLevel == -1) {
 			topNotchLevel = 1;
 		}

@@ -5,7 +5,7 @@ public class GameScene : Play
 {
     string Open(int level)
     {
-        Saved(Strings.PlayerPrefabsKey.CurrentLevel, level);
+        Saved(Strings.PlayerPrefsKey.CurrentLevel, level);
         return Do("click ButtonContinue");
     }
 
@@ -66,8 +66,8 @@ public class GameScene : Play
 
         Assert.Contains("window \"Complete!\"\n  Go to Next Level\n  [ok]", Do("click ButtonRight"));
         Assert.Contains("sound: play Complete", printed.ToString());
-        Assert.Equal(2, PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.CurrentLevel, 0));
-        Assert.Equal(2, PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.TopNotchLevel, 0));
+        Assert.Equal(2, PlayerPrefs.GetInt(Strings.PlayerPrefsKey.CurrentLevel, 0));
+        Assert.Equal(2, PlayerPrefs.GetInt(Strings.PlayerPrefsKey.TopNotchLevel, 0));
 
         Do("gui ok");
         Assert.Equal(2, Game.currentLevel);
@@ -179,7 +179,7 @@ public class GameScene : Play
         Camera game = GameObject.FindGameObjectWithTag("CameraGame").GetComponent<Camera>();
         Assert.Equal((0.3f, 0.7f), (game.rect.x, game.rect.width));
 
-        Saved(Strings.PlayerPrefabsKey.KeypadPosition, (int)KeypadPosition.Left);
+        Saved(Strings.PlayerPrefsKey.KeypadPosition, (int)KeypadPosition.Left);
         Assert.Contains("game view: left", Do("click ButtonContinue"));
         game = GameObject.FindGameObjectWithTag("CameraGame").GetComponent<Camera>();
         Assert.Equal((0f, 0.7f), (game.rect.x, game.rect.width));

@@ -21,7 +21,7 @@ public class OtherScenes : Play
         printed.GetStringBuilder().Clear();
 
         Assert.Contains("ButtonBGSound: Off", Do("click ButtonBGSound"));
-        Assert.Equal(0, PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.IsBGSound, 1));
+        Assert.Equal(0, PlayerPrefs.GetInt(Strings.PlayerPrefsKey.IsBGSound, 1));
         Assert.Contains("sound: stop BG", printed.ToString());
         Assert.DoesNotContain("sound: play BG", printed.ToString());
 
@@ -48,7 +48,7 @@ public class OtherScenes : Play
         Do("click ButtonSetting");
 
         Assert.Contains("ButtonKeypadPosition: Right", Do("click ButtonKeypadPosition"));
-        Assert.Equal((int)KeypadPosition.Left, PlayerPrefs.GetInt(Strings.PlayerPrefabsKey.KeypadPosition, -1));
+        Assert.Equal((int)KeypadPosition.Left, PlayerPrefs.GetInt(Strings.PlayerPrefsKey.KeypadPosition, -1));
 
         Assert.Contains("game view: left", Do("click ButtonGotoMain", "click ButtonContinue"));
     }

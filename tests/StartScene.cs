@@ -20,7 +20,7 @@ public class StartScene : Play
         Do("click ButtonContinue");
         Assert.Equal(1, Game.currentLevel);
 
-        Saved(Strings.PlayerPrefabsKey.CurrentLevel, 2);
+        Saved(Strings.PlayerPrefsKey.CurrentLevel, 2);
         Assert.Contains("Current Level <color=#5aaeff> 2</color>", Host.Screen());
 
         Assert.StartsWith("== 1Game ==", Do("click ButtonContinue"));
@@ -30,7 +30,7 @@ public class StartScene : Play
     [Fact]
     public void Level_jump_lists_levels_up_to_the_top_notch_and_opens_the_pick()
     {
-        Saved(Strings.PlayerPrefabsKey.TopNotchLevel, 2);
+        Saved(Strings.PlayerPrefsKey.TopNotchLevel, 2);
 
         string window = Do("click ButtonLevelJump");
         Assert.Contains("[Level 2]", window);
