@@ -15,7 +15,7 @@ public class ManagerGUI : MonoBehaviour
     private float popupHeight = float.NaN;
     private string title;
     private string content;
-    private InterfacePopup listner;
+    private InterfacePopup listener;
 
     // scroll popup private property
     private float levelJumpWidthRatio = 0.6f;
@@ -29,7 +29,7 @@ public class ManagerGUI : MonoBehaviour
     private float gameExitMenuWidth = float.NaN;
     private float gameExitMenuHeight = float.NaN;
 
-    private int topnotchLevel = -1;
+    private int topNotchLevel = -1;
     private int clickedLevel = -1;
 
     public bool isGUIShow;
@@ -61,12 +61,12 @@ public class ManagerGUI : MonoBehaviour
         return instance;
     }
 
-    public void Show(PopupType _popupType, string _title, string _content, InterfacePopup _listner)
+    public void Show(PopupType _popupType, string _title, string _content, InterfacePopup _listener)
     {
         this.popupType = _popupType;
         this.title = _title;
         this.content = _content;
-        this.listner = _listner;
+        this.listener = _listener;
 
         // Size is taken from the screen at call time, so a popup opened before a resolution change
         // keeps its old rect.
@@ -81,7 +81,7 @@ public class ManagerGUI : MonoBehaviour
     public void ShowLevelJumpScrollView()
     {
         // Defaults to 1 when nothing is saved, so at least one level button is always listed.
-        topnotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefsKey.TopNotchLevel, 1);
+        topNotchLevel = PlayerPrefs.GetInt(Strings.PlayerPrefsKey.TopNotchLevel, 1);
 
         levelJumpWidth = Screen.width * levelJumpWidthRatio;
         levelJumpHeight = Screen.height * levelJumpHeightRatio;
@@ -112,11 +112,11 @@ public class ManagerGUI : MonoBehaviour
     {
         popupType = PopupType.None;
         isGUIShow = false;
-        if (listner != null)
+        if (listener != null)
         {
-            InterfacePopup popupListner = listner;
-            listner = null;
-            popupListner.OnPopup(buttonType);
+            InterfacePopup popupListener = listener;
+            listener = null;
+            popupListener.OnPopup(buttonType);
         }
     }
 
@@ -126,7 +126,7 @@ public class ManagerGUI : MonoBehaviour
     public void CloseAll()
     {
         popupType = PopupType.None;
-        listner = null;
+        listener = null;
 
         isLevelJumpScrollView = false;
         isGameExitMenu = false;
@@ -262,7 +262,7 @@ public class ManagerGUI : MonoBehaviour
             levelJumpScrollPosition.y += Input.GetTouch(0).deltaPosition.y;
         }
 
-        for (int i = 1; i <= topnotchLevel; ++i)
+        for (int i = 1; i <= topNotchLevel; ++i)
         {
             if (GUILayout.Button("Level " + i, buttonStyle))
             {

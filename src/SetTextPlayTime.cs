@@ -4,19 +4,19 @@ using UnityEngine;
 public class SetTextPlayTime : MonoBehaviour
 {
 	
-	private int currenTotalSecond = -1;
+	private int currentTotalSecond = -1;
 	
 	void Update()
 	{
 		// Text is rebuilt only when the seconds change, not every frame.
-		if(currenTotalSecond != ManagerGame.GetInstance().playTime) {
-			currenTotalSecond = ManagerGame.GetInstance().playTime;
+		if(currentTotalSecond != ManagerGame.GetInstance().playTime) {
+			currentTotalSecond = ManagerGame.GetInstance().playTime;
 			TextMesh textMesh = transform.GetComponent<TextMesh>();
 			
 			// Example: 3725 seconds gives 01 : 02 : 05.
-			var hour = currenTotalSecond / 3600;
-			var minute = (currenTotalSecond % 3600) / 60;
-			var second = (currenTotalSecond % 3600) % 60;
+			var hour = currentTotalSecond / 3600;
+			var minute = (currentTotalSecond % 3600) / 60;
+			var second = (currentTotalSecond % 3600) % 60;
 			
 			textMesh.text = string.Format("{0:00} : {1:00} : {2:00}", hour, minute, second);
 		}
