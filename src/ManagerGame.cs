@@ -426,33 +426,33 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
 
             KeypadPosition keypadPosition = ManagerSetting.GetKeypadPosition();
 
-            float posx1;
-            float posx2;
+            float gameCamPosX;
+            float menuCamPosX;
             if (keypadPosition == KeypadPosition.Left)
             {
                 // Screen pixels are turned into world units by 0.01, matching PIXELS_TO_UNITS of
                 // 100, so each camera sits over the center of its viewport part.
-                posx1 = (screenWidth * ManagerGame.gameViewRatio / 2.0f) * 0.01f;
-                posx2 = (screenWidth - screenWidth * ManagerGame.menuViewRatio / 2.0f) * 0.01f;
+                gameCamPosX = (screenWidth * ManagerGame.gameViewRatio / 2.0f) * 0.01f;
+                menuCamPosX = (screenWidth - screenWidth * ManagerGame.menuViewRatio / 2.0f) * 0.01f;
 
                 cameraGame.rect = new Rect(0.0f, 0.0f, ManagerGame.gameViewRatio, 1.0f);
                 cameraMenu.rect = new Rect(ManagerGame.gameViewRatio, 0.0f, ManagerGame.menuViewRatio, 1.0f);
             }
             else
             {
-                posx1 = (screenWidth - screenWidth * ManagerGame.gameViewRatio / 2.0f) * 0.01f;
-                posx2 = (screenWidth * ManagerGame.menuViewRatio / 2.0f) * 0.01f;
+                gameCamPosX = (screenWidth - screenWidth * ManagerGame.gameViewRatio / 2.0f) * 0.01f;
+                menuCamPosX = (screenWidth * ManagerGame.menuViewRatio / 2.0f) * 0.01f;
 
                 cameraGame.rect = new Rect(ManagerGame.menuViewRatio, 0.0f, ManagerGame.gameViewRatio, 1.0f);
                 cameraMenu.rect = new Rect(0.0f, 0.0f, ManagerGame.menuViewRatio, 1.0f);
             }
 
             Vector3 camPos = cameraGame.transform.position;
-            camPos.x = posx1;
+            camPos.x = gameCamPosX;
             cameraGame.transform.position = camPos;
 
             Vector3 menuCamPos = cameraMenu.transform.position;
-            menuCamPos.x = posx2;
+            menuCamPos.x = menuCamPosX;
             cameraMenu.transform.position = menuCamPos;
 
             if (gameView == null)

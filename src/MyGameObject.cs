@@ -33,10 +33,10 @@ public class MyGameObject
 		yIndex = toY;
 		
 		// The returned value holds the world x and y for the cell.
-		Vector2 size = ManagerGame.GetPosition(xIndex, yIndex);
+		Vector2 position = ManagerGame.GetPosition(xIndex, yIndex);
 		
 		Vector3 prevPosition = gameObject.transform.localPosition;
-		gameObject.transform.localPosition = new Vector3 (size.x, size.y, prevPosition.z);
+		gameObject.transform.localPosition = new Vector3 (position.x, position.y, prevPosition.z);
 	}
 	
 }
