@@ -355,30 +355,30 @@ public class ManagerGame : MonoBehaviour, InterfacePopup
             if (data[i] == '$')
             {
                 GameObject prefab = Resources.Load("Prefabs/Ground") as GameObject;
-                InstantiatePrefab(prefab, mapView.transform, width, height, 10.0f);
+                InstantiatePrefab(prefab, mapView.transform, width, height, ZPosition.Ground);
                 Brick brick = new Brick(width, height);
                 this.brickList.Add(brick);
             }
             else if (data[i] == '#')
             {
                 GameObject prefab = Resources.Load("Prefabs/Wall") as GameObject;
-                InstantiatePrefab(prefab, mapView.transform, width, height, 10.0f);
+                InstantiatePrefab(prefab, mapView.transform, width, height, ZPosition.Ground);
             }
             else if (data[i] == '.')
             {
                 GameObject prefab = Resources.Load("Prefabs/Ground_Goal") as GameObject;
-                InstantiatePrefab(prefab, mapView.transform, width, height, 10.0f);
+                InstantiatePrefab(prefab, mapView.transform, width, height, ZPosition.Ground);
             }
             else if (data[i] == '@')
             {
                 GameObject prefab = Resources.Load("Prefabs/Ground") as GameObject;
-                InstantiatePrefab(prefab, mapView.transform, width, height, 10.0f);
+                InstantiatePrefab(prefab, mapView.transform, width, height, ZPosition.Ground);
                 player = new Player(width, height);
             }
             else if (data[i] == '_')
             {
                 GameObject prefab = Resources.Load("Prefabs/Ground") as GameObject;
-                InstantiatePrefab(prefab, mapView.transform, width, height, 10.0f);
+                InstantiatePrefab(prefab, mapView.transform, width, height, ZPosition.Ground);
             }
 
             width++;

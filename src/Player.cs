@@ -25,7 +25,7 @@ public class Player : MyGameObject
 		
 		// The player is placed under gameView, while bricks go under brickView.
 		GameObject prefabFile = Resources.Load("Prefabs/Character") as GameObject;
-		gameObject = ManagerGame.InstantiatePrefab(prefabFile, ManagerGame.GetInstance().gameView.transform, xIndex, yIndex, 8f);
+		gameObject = ManagerGame.InstantiatePrefab(prefabFile, ManagerGame.GetInstance().gameView.transform, xIndex, yIndex, ZPosition.Player);
 		gameObject.name = "Player";
 		
 		// The animator is cached here, so IsSnoring must not be set before construction ends.
